@@ -20,15 +20,6 @@ public class MenuTests : HostTest
         }
     }
 
-    static T MakeLabel<T>(OptionsMenuController options) where T : MonoBehaviour, new()
-    {
-        T label = Make<T>("Label");
-        label.gameObject.AddComponent<UILabel>();
-        label.SetField("optMenuController", options);
-        Activate(options, label);
-        return label;
-    }
-
     /// <summary>
     /// Runs the action and gives what it wrote to the console, where the stand-in plays sounds.
     /// </summary>
@@ -48,37 +39,40 @@ public class MenuTests : HostTest
         return output.ToString();
     }
 
+    /// <summary>
+    /// A caption shows its text at start and after each flip of its button; a destroyed one is left
+    /// alone.
+    /// </summary>
+    static void CaptionFollowsButton<T>(Action<OptionsMenuController> flip, Func<AudioManager, bool> muted, string on, string off) where T : MonoBehaviour, new()
+    {
+        OptionsMenuController options = Make<OptionsMenuController>("Options");
+        T caption = Make<T>("Caption");
+        UILabel label = caption.gameObject.AddComponent<UILabel>();
+        caption.SetField("optMenuController", options);
+        Activate(options, caption);
+        Assert.Equal(on, label.text);
+
+        flip(options);
+        Assert.True(muted(GameManager.Instance.AudioManager));
+        Assert.Equal(off, label.text);
+
+        UnityEngine.Object.Destroy(label.gameObject);
+        flip(options);
+        Assert.Equal(off, label.text);
+    }
+
     [Fact]
     public void MusicCaptionFollowsTheMusicButton()
     {
-        OptionsMenuController options = Make<OptionsMenuController>("Options");
-        UILabel label = MakeLabel<OptionsMenuMusicLabelController>(options).GetComponent<UILabel>();
-        Assert.Equal("Music: on", label.text);
-
-        options.OnMusicClick();
-        Assert.True(GameManager.Instance.AudioManager.MuteMusic);
-        Assert.Equal("Music: off", label.text);
-
-        UnityEngine.Object.Destroy(label.gameObject);
-        options.OnMusicClick();
-        Assert.Equal("Music: off", label.text);
+        CaptionFollowsButton<OptionsMenuMusicLabelController>(options => options.OnMusicClick(), audio => audio.MuteMusic, "Music: on", "Music: off");
+        Assert.False(GameManager.Instance.AudioManager.MuteSFX);
     }
 
     [Fact]
     public void SoundCaptionFollowsTheSoundButton()
     {
-        OptionsMenuController options = Make<OptionsMenuController>("Options");
-        UILabel label = MakeLabel<OptionsMenuSoundLabelController>(options).GetComponent<UILabel>();
-        Assert.Equal("Sound effects: on", label.text);
-
-        options.OnSoundClick();
-        Assert.True(GameManager.Instance.AudioManager.MuteSFX);
+        CaptionFollowsButton<OptionsMenuSoundLabelController>(options => options.OnSoundClick(), audio => audio.MuteSFX, "Sound effects: on", "Sound effects: off");
         Assert.False(GameManager.Instance.AudioManager.MuteMusic);
-        Assert.Equal("Sound effects: off", label.text);
-
-        UnityEngine.Object.Destroy(label.gameObject);
-        options.OnSoundClick();
-        Assert.Equal("Sound effects: off", label.text);
     }
 
     [Fact]

@@ -70,13 +70,16 @@ namespace UnityEngine
             GameObject prefab;
             Object asset = null;
             string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
-            string file = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
             if (prefabs.TryGetValue(path, out prefab))
                 asset = prefab;
-            else if (file != null && new[] { ".wav", ".ogg", ".mp3" }.Contains(Path.GetExtension(file)))
-                asset = new AudioClip { name = Path.GetFileNameWithoutExtension(file) };
-            else if (file != null)
-                asset = new TextAsset { name = Path.GetFileNameWithoutExtension(file), text = File.ReadAllText(file) };
+            else if (Directory.Exists(folder))
+            {
+                string file = Directory.GetFiles(folder, Path.GetFileName(path) + ".*").FirstOrDefault();
+                if (file != null && new[] { ".wav", ".ogg", ".mp3" }.Contains(Path.GetExtension(file)))
+                    asset = new AudioClip { name = Path.GetFileNameWithoutExtension(file) };
+                else if (file != null)
+                    asset = new TextAsset { name = Path.GetFileNameWithoutExtension(file), text = File.ReadAllText(file) };
+            }
             return type.IsInstanceOfType(asset) ? asset : null;
         }
     }
