@@ -44,6 +44,7 @@ public static class Program
         options.OnSoundClick();
         Console.WriteLine("3 Music caption: {0} -> {1}", musicBefore, music.GetComponent<UILabel>().text);
         Console.WriteLine("4 Sound caption: {0} -> {1}", soundBefore, sound.GetComponent<UILabel>().text);
+        // Sound back on, so the later taps are heard.
         options.OnSoundClick();
 
         UILabel progress = Make<UILabel>("Progress");
