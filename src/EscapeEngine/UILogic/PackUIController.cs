@@ -19,9 +19,6 @@ namespace EscapeEngine.UILogic
 
             Debug.Log(string.Format("PackUIController SetPackState {0}:{1}", newState, purchaseType));
 
-            //Position
-            Vector3 posCaption = caption.transform.localPosition;
-
             // The UIButton must sit on this same GameObject. Its normal sprite is swapped together
             // with the frame so that the button returns to the matching frame after hover or
             // press.
