@@ -98,7 +98,7 @@ public class UISizeWithAdController : MonoBehaviour
         // Width divided by height; 2048x1536 gives 1.333, which falls in the 1.3 band and yields
         // 1.20. Each band is ±0.08, and the 1.5 and 1.6 bands overlap, so the earlier check wins.
         // Ratios outside every band keep a factor of 1.
-        float actualProportion = (float)(Screen.width) / (float)(Screen.height);
+        float actualProportion = (float)Screen.width / Screen.height;
         
         if (Mathf.Abs(actualProportion - scaleProportion1) <= 0.08f)
         {
