@@ -1,4 +1,4 @@
-// The start: plays Unity's part for each job once. It builds the objects a scene would hold, wires
+// The start: plays Unity's part for each script once. It builds the objects a scene would hold, wires
 // their serialized fields, activates them and taps them, then prints what the game shows.
 using System;
 using EscapeEngine;
@@ -19,7 +19,7 @@ public static class Program
         string banner = MoPub.bannerAdUnitId + " " + MoPub.bannerPosition + " shown " + MoPub.isBannerShown;
         MoPubController.HideBanner();
         MoPubController.ShowInterstitialAd();
-        Console.WriteLine("10 Ads: banner {0}, after HideBanner shown {1}; interstitial {2}", banner, MoPub.isBannerShown, interstitial);
+        Console.WriteLine("Ads: banner {0}, after HideBanner shown {1}; interstitial {2}", banner, MoPub.isBannerShown, interstitial);
 
         UISprite strip = Make<UISprite>("AdBannerBG");
         AdPanelController adPanel = Make<AdPanelController>("AdPanel");
@@ -28,8 +28,8 @@ public static class Program
         Activate(strip, adPanel, scaled);
         string stripOn = Strip(strip), scaledOn = Scaled(scaled);
         GameManager.Instance.bIsAdsEnabled = false;
-        Console.WriteLine("1 Ad strip: ads on {0}; ads off {1}", stripOn, Strip(strip));
-        Console.WriteLine("2 Ad scaling: ads on {0}; ads off {1}", scaledOn, Scaled(scaled));
+        Console.WriteLine("Ad strip: ads on {0}; ads off {1}", stripOn, Strip(strip));
+        Console.WriteLine("Ad scaling: ads on {0}; ads off {1}", scaledOn, Scaled(scaled));
 
         OptionsMenuController options = Make<OptionsMenuController>("OptionsMenu");
         OptionsMenuMusicLabelController music = Make<OptionsMenuMusicLabelController>("MusicLabel");
@@ -42,8 +42,8 @@ public static class Program
         string musicBefore = music.GetComponent<UILabel>().text, soundBefore = sound.GetComponent<UILabel>().text;
         options.OnMusicClick();
         options.OnSoundClick();
-        Console.WriteLine("3 Music caption: {0} -> {1}", musicBefore, music.GetComponent<UILabel>().text);
-        Console.WriteLine("4 Sound caption: {0} -> {1}", soundBefore, sound.GetComponent<UILabel>().text);
+        Console.WriteLine("Music caption: {0} -> {1}", musicBefore, music.GetComponent<UILabel>().text);
+        Console.WriteLine("Sound caption: {0} -> {1}", soundBefore, sound.GetComponent<UILabel>().text);
         // Sound back on, so the later taps are heard.
         options.OnSoundClick();
 
@@ -63,7 +63,7 @@ public static class Program
         string locked = string.Format("{0} \"{1}\" on {2}", tile.GetPackState(), tile.caption.text, tile.GetComponent<UIButton>().normalSprite);
         tile.SetPackState(UIPackState.pack_Downloading);
         tile.SetDownloadingProgress(42);
-        Console.WriteLine("5 Bonus pack tile: {0}; downloading: caption shown {1}, progress {2}", locked, tile.caption.enabled, progress.text);
+        Console.WriteLine("Bonus pack tile: {0}; downloading: caption shown {1}, progress {2}", locked, tile.caption.enabled, progress.text);
 
         ScrollItemUIController item = Make<ScrollItemUIController>("LevelItem");
         item.gameObject.AddComponent<UIButton>();
@@ -73,7 +73,7 @@ public static class Program
         item.SetItemState(UIScrollItemState.item_Complete);
         string complete = item.GetComponent<UIButton>().normalSprite;
         item.SetItemState(UIScrollItemState.item_Lock);
-        Console.WriteLine("6 Level item: \"{0}\" complete on {1}, locked on {2}", itemCaption.text, complete, item.GetComponent<UIButton>().normalSprite);
+        Console.WriteLine("Level item: \"{0}\" complete on {1}, locked on {2}", itemCaption.text, complete, item.GetComponent<UIButton>().normalSprite);
 
         AlertUIController alertPrefab = Make<AlertUIController>("Alert");
         alertPrefab.gameObject.AddComponent<UILabel>();
@@ -83,7 +83,7 @@ public static class Program
         // As if the player had found every item.
         GameManager.Instance.CollectedItemsCount = GameManager.Instance.MaxItemsCount;
         string collected = SecretRoomTap();
-        Console.WriteLine("7 Secret room button: items missing -> level {0}; all collected -> alert \"{1}\", level {2}, alert gone {3}",
+        Console.WriteLine("Secret room button: items missing -> level {0}; all collected -> alert \"{1}\", level {2}, alert gone {3}",
             notCollected, AlertProbe.last.GetComponent<UILabel>().text, collected, AlertProbe.last.Equals(null));
 
         UIPackItemController packItem = Make<UIPackItemController>("PackItem");
@@ -97,7 +97,7 @@ public static class Program
         packItem.PackIndex = 0;
         packItem.SetItemState(true, false);
         packItem.gameObject.SendMessage("OnClick");
-        Console.WriteLine("8 Pack list item: pack 1 {0}; pack 0 open, tap -> pack {1}, level {2}", closed, PackConfigManager.Instance.ActualPackIndex, Application.loadedLevelName);
+        Console.WriteLine("Pack list item: pack 1 {0}; pack 0 open, tap -> pack {1}, level {2}", closed, PackConfigManager.Instance.ActualPackIndex, Application.loadedLevelName);
 
         GameMenuController menus = Make<GameMenuController>("GameMenu");
         GameObject watchVideoMenu = new GameObject("WatchVideoMenu");
@@ -116,7 +116,7 @@ public static class Program
         string online = string.Format("WatchVideoMenu shown {0}, video {1}", watchVideoMenu.activeSelf, GameManager.Instance.CurrentVideoIndex);
         Application.internetReachability = NetworkReachability.NotReachable;
         walkthrough.gameObject.SendMessage("OnClick");
-        Console.WriteLine("9 Walkthrough item: online -> {0}; offline -> alert \"{1}\"", online, alert.GetComponent<UILabel>().text);
+        Console.WriteLine("Walkthrough item: online -> {0}; offline -> alert \"{1}\"", online, alert.GetComponent<UILabel>().text);
 
         ParticleController sparks = Make<ParticleController>("Sparks");
         sparks.gameObject.AddComponent<ParticleSystem>();
@@ -125,12 +125,12 @@ public static class Program
         Activate(sparks);
         int layer = sparks.GetComponent<Renderer>().sortingOrder;
         sparks.gameObject.SetActive(false);
-        Console.WriteLine("11 Particle layering: sortingOrder {0}; disabled -> destroyed {1}", layer, sparks.gameObject.Equals(null));
+        Console.WriteLine("Particle layering: sortingOrder {0}; disabled -> destroyed {1}", layer, sparks.gameObject.Equals(null));
 
         PurchaseHelper purchases = GameManager.Instance.PurchaseHelper;
         string answer = "none";
         purchases.MakePurchase(PurchaseIDType.Pack1, () => answer = "success", () => answer = "failed");
-        Console.WriteLine("12 In-app purchases: billing ready {0}; Pack1 on unpaid billing -> {1}, pack 1 open {2}",
+        Console.WriteLine("In-app purchases: billing ready {0}; Pack1 on unpaid billing -> {1}, pack 1 open {2}",
             purchases.IsPurchaseAvailable, answer, PackConfigManager.Instance.GetPackByIndex(1).IsPackOpen);
     }
 
